@@ -1,0 +1,15 @@
+namespace Valtatra.WebView
+{
+    /// <summary>
+    /// Every IWebView call is accepted and does nothing.
+    /// </summary>
+    public class WebViewNull : IWebView
+    {
+        public void Init(string name) { }
+        public void Term() { }
+        public void SetMargins(int left, int top, int right, int bottom) { }
+        public void SetVisibility(bool state) { }
+        public void LoadURL(string url) { }
+        public void EvaluateJS(string js) { }
+    }
+}
