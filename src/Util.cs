@@ -70,7 +70,7 @@ public class Util : MonoBehaviour
 	{
 		try
 		{
-			
+			File.WriteAllLines(path, text);
 		}
 		catch (System.Exception ex)
 		{
