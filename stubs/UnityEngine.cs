@@ -92,11 +92,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         // Runs the routine through, nested routines included.
         public void StartCoroutine(IEnumerator routine)
