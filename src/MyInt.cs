@@ -13,12 +13,10 @@ public class MyInt
     /// </summary>
     public static int ChangeInt(int StateInt, int Index, int Value)
     {
-        int num;
-        int num2 = (int)(StateInt / (int)Mathf.Pow(10f, (float)Index) * Mathf.Pow(10f, (float)Index));
-        int num3 = (int)(Value * Mathf.Pow(10f, (float)(Index - 1)));
-        int num4 = StateInt % ((int)Mathf.Pow(10f, (float)(Index - 1)));
-        num = ((num2 + num3) + num4);
-        return num;
+        int upper = (int)(StateInt / (int)Mathf.Pow(10f, Index) * Mathf.Pow(10f, Index));
+        int digit = (int)(Value * Mathf.Pow(10f, Index - 1));
+        int lower = StateInt % (int)Mathf.Pow(10f, Index - 1);
+        return upper + digit + lower;
     }
 
     /// <summary>
@@ -26,19 +24,16 @@ public class MyInt
     /// </summary>
     public static int GetInt(int StateInt, int Index)
     {
-        int num;
         try
         {
-            int num2 = (int)(StateInt / (int)Mathf.Pow(10f, (float)Index) * Mathf.Pow(10f, (float)Index));
-            int num3 = StateInt % ((int)Mathf.Pow(10f, (float)(Index - 1)));
-            num = (StateInt - num2 - num3) / ((int)Mathf.Pow(10f, (float)(Index - 1)));
+            int upper = (int)(StateInt / (int)Mathf.Pow(10f, Index) * Mathf.Pow(10f, Index));
+            int lower = StateInt % (int)Mathf.Pow(10f, Index - 1);
+            return (StateInt - upper - lower) / (int)Mathf.Pow(10f, Index - 1);
         }
         catch (Exception)
         {
-            int num4 = 0;
-            num = num4;
+            return 0;
         }
-        return num;
     }
 
     /// <summary>
@@ -46,15 +41,15 @@ public class MyInt
     /// </summary>
     public static int GetNegative(float State)
     {
-        int num = 0;
+        int sign = 0;
         if (State > 0f)
         {
-            num = 1;
+            sign = 1;
         }
         if (State < 0f)
         {
-            num = -1;
+            sign = -1;
         }
-        return num;
+        return sign;
     }
 }
