@@ -208,8 +208,8 @@ public class Util : MonoBehaviour
 		if (rcr.width <= 0 || rcr.height <= 0) {
 			return;
 		}
-		sx += (int)((rcr.x - dx));
-		sy += (int)((rcr.y - dy));
+		sx += (int)(rcr.x - dx);
+		sy += (int)(rcr.y - dy);
 		dx = (int)(rcr.x);
 		dy = (int)(rcr.y);
 		sw = (int)(rcr.width);
